@@ -7,7 +7,7 @@ namespace GoldenLotto.Controls
     using System.Windows.Controls;
 
     using GoldenLotto.Data;
-    using GoldenLotto.Data.Core;
+    using static GoldenLotto.Data.Core;
     using System.IO;
 
     /// <summary>

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GoldenLotto.Data;
-using GoldenLotto.Data.Core;
+using static GoldenLotto.Data.Core;
 using System.ComponentModel;
 
 namespace GoldenLotto.Controls

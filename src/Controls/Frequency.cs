@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using System.ComponentModel;
 using Microsoft.Windows.Controls;
 using GoldenLotto.Data;
-using GoldenLotto.Data.Core;
+using static GoldenLotto.Data.Core;
 using DataGridTextColumn = Microsoft.Windows.Controls.DataGridTextColumn;
 
 

@@ -12,7 +12,7 @@ namespace GoldenLotto.Controls
         public Instrukcja()
         {
             InitializeComponent();
-            this.myWeb.Navigate(new Uri( "file:///"+MainWindow.GLOBALDIR+"/instrukcja.htm"));
+            this.myWeb.Navigate(new Uri( "file:///"+GoldenLotto.MainWindow.GLOBALDIR+"/instrukcja.htm"));
         }
     }
 }

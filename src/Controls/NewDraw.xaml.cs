@@ -8,7 +8,7 @@ namespace GoldenLotto.Controls
     using System.Windows.Documents;
     using System.Windows.Input;
 
-    using GoldenLotto.Data.Core;
+    using static GoldenLotto.Data.Core;
     using GoldenLotto.Data;
 
 

@@ -117,5 +117,25 @@ namespace GoldenLotto.Controls
                 ew.Show();
             }
         }
+
+        // liczby losowania jako tekst, np. "3, 12, 25"
+        private void dataGrid_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
+        {
+            if (e.PropertyName == "res")
+                ((DataGridBoundColumn)e.Column).Binding = new System.Windows.Data.Binding("res") { Converter = new NumbersConverter() };
+        }
+
+        class NumbersConverter : System.Windows.Data.IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            {
+                return string.Join(", ", (List<int>)value);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            {
+                return System.Windows.Data.Binding.DoNothing;
+            }
+        }
     }
 }

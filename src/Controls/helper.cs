@@ -1,4 +1,6 @@
 using Microsoft.Windows.Controls;
+using DataGridColumn = System.Windows.Controls.DataGridColumn;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace GoldenLotto.Controls
 {
@@ -17,6 +19,14 @@ namespace GoldenLotto.Controls
             }
 
             dataGrid.UpdateLayout();
+        }
+
+        public static void AddColumn(this DataGrid dataGrid, string header, string binding)
+        {
+            DataGridTextColumn column = new DataGridTextColumn();
+            column.Header = header;
+            column.Binding = new System.Windows.Data.Binding(binding);
+            dataGrid.Columns.Add(column);
         }
     }
 }

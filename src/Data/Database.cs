@@ -163,12 +163,13 @@ namespace GoldenLotto.Data
             SqlCeCommand com = new SqlCeCommand(sql, conn);
 
 
-            conn.BeginTransaction();
+            SqlCeTransaction trans = conn.BeginTransaction();
             int rows = com.ExecuteNonQuery();
 
 
             if (rows > 0)
             {
+                trans.Commit();
                 conn.Close();
                 return true;
             }
