@@ -50,6 +50,7 @@ namespace GoldenLotto.Tests
             Assert.True(db.AddUser("jan", "tajne"));
             Assert.True(new Database().login("jan", "tajne"));
             Assert.False(new Database().login("jan", "zle"));
+            Assert.False(new Database().login("nikt", ""));
         }
 
         [Fact]
@@ -60,6 +61,9 @@ namespace GoldenLotto.Tests
             Assert.Equal("Lotto", g.name);
             Assert.Equal("6 z 49", g.desc);
             Assert.Equal(new[] { 1, 49, 6 }, new[] { g.from, g.to, g.numbers });
+
+            Guid bare = new Database().NewGame("Bez losowania", "");
+            Assert.Contains(new Database().GetGames(), x => x.id == bare);
         }
 
         [Fact]

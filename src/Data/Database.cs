@@ -41,7 +41,7 @@ namespace GoldenLotto.Data
 
         public bool login(string user, string pass)
         {
-            string DbUser = "";
+            string DbUser = null;
             Connect();
             string sqlstr = "SELECT pass from users where [user]=@user";
             SqlCeCommand cmd = new SqlCeCommand(sqlstr, conn);
@@ -200,10 +200,10 @@ namespace GoldenLotto.Data
                 Guid id = new Guid(reader.GetString(0));
                 string name = reader.GetString(1);
                 string desc = reader.GetString(2);
-                int from = reader.GetInt32(3);
-                int to = reader.GetInt32(4);
-                int count = reader.GetInt32(5);
-                Guid idDraw = new Guid(reader.GetString(6));
+                int from = reader.IsDBNull(3) ? 0 : reader.GetInt32(3);
+                int to = reader.IsDBNull(4) ? 0 : reader.GetInt32(4);
+                int count = reader.IsDBNull(5) ? 0 : reader.GetInt32(5);
+                Guid idDraw = reader.IsDBNull(6) ? Guid.Empty : new Guid(reader.GetString(6));
 
                 Game g = new Game();
                 g.id = id;
@@ -345,10 +345,10 @@ namespace GoldenLotto.Data
             sql = sql.Replace("##draw", idDraw.ToString());
 
 
+            SqlCeTransaction trans = conn.BeginTransaction();
             SqlCeCommand comDel = new SqlCeCommand(delete, conn);
             comDel.ExecuteNonQuery();
             SqlCeCommand com = new SqlCeCommand(sql, conn);
-            SqlCeTransaction trans = conn.BeginTransaction();
             int rows = com.ExecuteNonQuery();
 
 

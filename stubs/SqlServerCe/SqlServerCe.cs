@@ -109,5 +109,7 @@ namespace System.Data.SqlServerCe
         public int GetInt32(int i) { return reader.GetInt32(i); }
 
         public DateTime GetDateTime(int i) { return reader.GetDateTime(i); }
+
+        public bool IsDBNull(int i) { return reader.IsDBNull(i); }
     }
 }
