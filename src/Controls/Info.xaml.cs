@@ -12,8 +12,8 @@ namespace GoldenLotto.Controls
         public Info()
         {
             InitializeComponent();
-            StreamReader asd = new StreamReader("data2.l");
-            string webContent = asd.ReadToEnd();
+            StreamReader reader = new StreamReader("data2.l");
+            string webContent = reader.ReadToEnd();
             this.myWeb.NavigateToString(webContent);
         }
     }

@@ -12,8 +12,8 @@ namespace GoldenLotto.Controls
         public Licencja()
         {
             InitializeComponent();
-            StreamReader asd = new StreamReader("data1.l");
-            string webContent = asd.ReadToEnd();
+            StreamReader reader = new StreamReader("data1.l");
+            string webContent = reader.ReadToEnd();
             this.myWeb.NavigateToString(webContent);
         }
     }

@@ -41,7 +41,7 @@ namespace GoldenLotto.Data
 
         public bool login(string user, string pass)
         {
-            string DbUser = null;
+            string DbPass = null;
             Connect();
             string sqlstr = "SELECT pass from users where [user]=@user";
             SqlCeCommand cmd = new SqlCeCommand(sqlstr, conn);
@@ -49,11 +49,11 @@ namespace GoldenLotto.Data
             SqlCeDataReader reader = cmd.ExecuteReader();
             while (reader.Read())
             {
-                DbUser = reader.GetString(0);
+                DbPass = reader.GetString(0);
             }
             conn.Close();
             
-            if (DbUser == pass)
+            if (DbPass == pass)
                 return true;
             else
                 return false;
