@@ -115,7 +115,6 @@ namespace GoldenLotto.Controls
                         var rest = item.Split(';');
                         DateTime? dt = DateTime.Now;
                         List<int> rr = new List<int>();
-                        Wyniki w = new Wyniki();
 
                         string a = "";
                         string b = "";

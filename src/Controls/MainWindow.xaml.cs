@@ -226,8 +226,6 @@ namespace GoldenLotto.Controls
             this.b6.IsEnabled = true;
             this.b7.IsEnabled = true;
             this.b8.IsEnabled = true;
-
-            Data.Database asdasd = new Data.Database();
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

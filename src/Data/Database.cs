@@ -78,8 +78,7 @@ namespace GoldenLotto.Data
         public bool AddUser(string user, string pass)
         {
             Connect();
-            Guid id = new Guid();
-            id = Guid.NewGuid();
+            Guid id = Guid.NewGuid();
 
 
             string sql = "INSERT INTO users ([id], [user], [pass]) values ('##id', @login, @pass)";
@@ -120,8 +119,7 @@ namespace GoldenLotto.Data
         public Guid NewGame(string name, string desc)
         {
             Connect();
-            Guid id = new Guid();
-            id = Guid.NewGuid();
+            Guid id = Guid.NewGuid();
 
 
             string sql = "INSERT INTO games ([id], [name], [desc], [candel], [deleted]) values ('##id', @name, @desc, 1, 0)";
@@ -148,8 +146,7 @@ namespace GoldenLotto.Data
         public bool NewDraw(int from, int to, int count, Guid idGame)
         {
             Connect();
-            Guid id = new Guid();
-            id = Guid.NewGuid();
+            Guid id = Guid.NewGuid();
 
 
             string sql = @"INSERT INTO draws ([id], [from], [to], [count], [id_game]) 
@@ -266,7 +263,6 @@ namespace GoldenLotto.Data
             Connect();            
             SqlCeCommand com = new SqlCeCommand(sql, conn);
             SqlCeDataReader reader = com.ExecuteReader();
-            DateTime d = DateTime.Now;
             if (reader.Read())
             {
                 conn.Close();
