@@ -60,8 +60,8 @@ namespace GoldenLotto.Controls
                 }
                 else
                 {
-                    int k = 0;
-                    int l = 0;
+                    int skipped = 0;
+                    int loaded = 0;
                     System.IO.StreamReader reader = null;
                     try
                     {
@@ -114,22 +114,22 @@ namespace GoldenLotto.Controls
                     {
                         var rest = item.Split(';');
                         DateTime? dt = DateTime.Now;
-                        List<int> rr = new List<int>();
+                        List<int> numbers = new List<int>();
 
-                        string a = "";
-                        string b = "";
-                        string c = "";
+                        string year = "";
+                        string day = "";
+                        string month = "";
 
                         bool errored = false;
 
                         for (int i = 0; i < rest.Length; i++)
                         {
                             if (i == 1)
-                                b = rest[i];
+                                day = rest[i];
                             if (i == 2)
-                                c = rest[i];
+                                month = rest[i];
                             if (i == 3)
-                                a = rest[i];
+                                year = rest[i];
                             else if (i > 3)
                             {
                                 if (endchar)
@@ -138,21 +138,21 @@ namespace GoldenLotto.Controls
                                 int t;
                                 int.TryParse(rest[i], out t);
                                 if(t!=0 && t >= currentGame.from && t <= currentGame.to)
-                                rr.Add(t);
+                                numbers.Add(t);
                                 else errored = true;
                             }
                         }
                         try
                         {
-                            dt = new DateTime(Convert.ToInt32(a), Convert.ToInt32(c), Convert.ToInt32(b));
+                            dt = new DateTime(Convert.ToInt32(year), Convert.ToInt32(month), Convert.ToInt32(day));
                         }
                         catch { errored = true; }
-                        if (errored) k++;
+                        if (errored) skipped++;
                         else
                         {
                             Database nDraw = new Database();
-                            nDraw.AddResult(rr, idgame, Guid.NewGuid(), dt, MoonPhases.O);
-                            l++;
+                            nDraw.AddResult(numbers, idgame, Guid.NewGuid(), dt, MoonPhases.O);
+                            loaded++;
                             steps_done++;
                             if (steps_done >= steps)
                             {
@@ -164,7 +164,7 @@ namespace GoldenLotto.Controls
 
                         }
                     }
-                    string msg = "Import zakończony. Wczytano " + l.ToString() + " rekordów. Pominięto " + k.ToString() + " rekordów.";
+                    string msg = "Import zakończony. Wczytano " + loaded.ToString() + " rekordów. Pominięto " + skipped.ToString() + " rekordów.";
                     MessageBox.Show(msg);
                     reader.Dispose();
                 }
