@@ -32,12 +32,6 @@ namespace GoldenLotto.Controls
             }
         }
         
-        class Wyniki
-        {
-            public DateTime data;
-            List<int> res;
-        }
-
         private Game currentGame = null;
         bool imported = false;
         private Microsoft.Win32.OpenFileDialog dlg = null;
